@@ -1,0 +1,23 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// AdMob gender enumeration.
+    /// </summary>
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknown or unset.
+        /// </summary>
+        Unknown,
+
+        /// <summary>
+        /// Male
+        /// </summary>
+        Male,
+
+        /// <summary>
+        /// Female
+        /// </summary>
+        Female
+    }
+}

@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// AdMob native ad types.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// Google Custom native templates.
+        /// </summary>
+        CustomTemplate
+    }
+}
