@@ -12,9 +12,10 @@ public class AdsManager : Singleton<AdsManager>
     private InterstitialAd interstitial_ad;
     private RewardBasedVideoAd rewardVideo;
 
-    private void Start()
+    private void Awake()
     {
-        // Requires a "Canvas" object with a child named "state" in the scene, or Start throws.
+        // Set up in Awake, so an AdsManager that Instance makes on a button press is ready for it.
+        // Requires a "Canvas" object with a child named "state" in the scene, or Awake throws.
         testText = GameObject.Find("Canvas").transform.Find("state").GetComponent<Text>();
         RequestInterstitialAd();
         RequestBannerAd();
@@ -144,8 +145,10 @@ public class AdsManager : Singleton<AdsManager>
 
     public void RewardVideoReward(object sender, System.EventArgs args)
     {
-        // Rewarded AdMob video grants a retry; Unity Ads in ShowRewardedAd grants stars instead.
-        Singleton<GameManager>.Instance.GameReTry();
+        // Rewarded AdMob video grants a retry in the game scene; Unity Ads in ShowRewardedAd grants
+        // stars instead.
+        if (SceneManager.GetActiveScene().buildIndex == 1)
+            Singleton<GameManager>.Instance.GameReTry();
         RequestRewardVideo();
 
     }
