@@ -61,7 +61,7 @@ public static class Program
     }
 
     /// <summary>A pointer click on the object at path: the nearest click handler on it or above it takes it.</summary>
-    static void Click(string path)
+    public static void Click(string path)
     {
         GameObject target = GameObject.Find(path);
         if (target == null)
@@ -80,7 +80,7 @@ public static class Program
         Engine.Frame();
     }
 
-    static string PathOf(Transform t)
+    public static string PathOf(Transform t)
     {
         return t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name;
     }
