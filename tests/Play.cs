@@ -21,6 +21,19 @@ static class Play
     /// <summary>Loads a scene as at a first start, with no save file unless one is given.</summary>
     public static void Load(int scene, byte[] save = null)
     {
+        Reset();
+        if (save != null)
+        {
+            Directory.CreateDirectory(Engine.dataFolder);
+            File.WriteAllBytes(SaveFile, save);
+        }
+        Scenes.Register();
+        SceneManager.LoadScene(scene);
+    }
+
+    /// <summary>No objects, the statics as at start-up, a new save folder and the output captured.</summary>
+    public static void Reset()
+    {
         Engine.Reset();
         foreach (Type t in new[] { typeof(GameManager), typeof(UIManager), typeof(EnemyManager), typeof(SoundManager), typeof(AdsManager), typeof(ObjectPoolManager) })
         {
@@ -33,17 +46,13 @@ static class Play
         typeof(BaseUI).GetField("listBaseUI", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Collections.Generic.List<BaseUI>());
         GameConfig.enemySpeed = 0.3f;
         GameConfig.enemyGap = 2.4f;
+        GameConfig.probaility_02 = 80;
         Screen.SetResolution(720, 1280, true);
+        Application.platform = RuntimePlatform.Android;
+        LOG.SetDebugLoggingLevel(LOG.DebugLevel.DEBUG_WARN | LOG.DebugLevel.DEBUG_ERROR | LOG.DebugLevel.DEBUG_EXCEPTION | LOG.DebugLevel.DEBUG_INFO);
         Engine.dataFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
-        if (save != null)
-        {
-            Directory.CreateDirectory(Engine.dataFolder);
-            File.WriteAllBytes(SaveFile, save);
-        }
         output = new StringWriter();
         Console.SetOut(output);
-        Scenes.Register();
-        SceneManager.LoadScene(scene);
     }
 
     public static string SaveFile { get { return Path.Combine(Engine.dataFolder, "UserData.dat"); } }
