@@ -60,8 +60,12 @@ public static class Scenes
         GameObject option = Prefab(root, "OptionUI", 0, 0);
         option.AddComponent<OptionUI>();
         foreach (string name in new[] { "EFFECTSound", "BGMSound" })
-            Button(option, name).AddComponent<MultiSprite>().sprites = new[] { new Sprite(), new Sprite() };
-        Button(option, "closeButton");
+        {
+            GameObject sound = Button(option, name);
+            sound.AddComponent<MultiSprite>().sprites = new[] { new Sprite(), new Sprite() };
+            Label(sound, "Text", name.Replace("Sound", ""));
+        }
+        Label(Button(option, "closeButton"), "Text", "Close");
 
         GameObject alert = Prefab(root, "AlertBoxUI", 0, 0);
         alert.AddComponent<AlertBoxUI>();
