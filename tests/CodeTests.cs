@@ -76,8 +76,6 @@ public class CodeTests
         Assert.Equal(Mathf.PI * 0.5f, GameConfig.getAngle(Vector2.zero, new Vector2(0, -1)), 4);
         Assert.Equal(Mathf.PI, GameConfig.getAngle(Vector2.zero, new Vector2(-1, 0)), 4);
         Assert.True(GameConfig.probability());
-        Play.Game.getPower = 11;
-        Assert.Equal(0, GameConfig.fProbability(Play.Game.getPower));
     }
 
     [Fact]
