@@ -145,9 +145,10 @@ public class AdsManager : Singleton<AdsManager>
 
     public void RewardVideoReward(object sender, System.EventArgs args)
     {
-        // Rewarded AdMob video grants a retry in the game scene; Unity Ads in ShowRewardedAd grants
-        // stars instead.
-        if (SceneManager.GetActiveScene().buildIndex == 1)
+        // Rewarded AdMob video grants one retry in the game scene, through the AdsManager that
+        // Instance hands out (the rewarded video is shared by every AdsManager); Unity Ads in
+        // ShowRewardedAd grants stars instead.
+        if (this == Instance && SceneManager.GetActiveScene().buildIndex == 1)
             Singleton<GameManager>.Instance.GameReTry();
         RequestRewardVideo();
 

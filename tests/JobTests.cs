@@ -343,5 +343,8 @@ public class JobTests
         Play.Wait(1.1f);
         Play.Click(Ready);
         Assert.Equal(10, Play.Count(Balls));
+        EndGame();
+        Play.Click("Canvas/EndUI/ReTryButton");
+        Assert.Equal(10, Play.Count(Balls));
     }
 }
