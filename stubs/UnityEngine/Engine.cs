@@ -176,9 +176,12 @@ namespace UnityEngine
         /// <summary>Every pair of active colliders that starts to overlap sends OnTriggerEnter2D to both.</summary>
         static void Triggers()
         {
+            HashSet<Object> going = new HashSet<Object>();
+            foreach (KeyValuePair<Object, float> d in doomed)
+                if (d.Value <= Time.time) going.Add(d.Key);
             List<Collider2D> colliders = new List<Collider2D>();
             foreach (GameObject go in objects.ToArray())
-                if (go.activeInHierarchy && !doomed.Exists(d => d.Key == go && d.Value <= Time.time))
+                if (go.activeInHierarchy && !going.Contains(go))
                     colliders.AddRange(go.GetComponents<Collider2D>());
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
