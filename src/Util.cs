@@ -223,10 +223,9 @@ public class Util : MonoBehaviour
     {
         Vector3 center = Vector3.zero;
 
-        // Starting bounds are 0 and -100, so the box always includes the origin and ignores values
-        // below -100 in the max.
-        Vector3 minValue = new Vector3(0, 0, 0);
-        Vector3 maxValue = new Vector3(-100, -100, -100);
+        // The first point replaces both starting bounds.
+        Vector3 minValue = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+        Vector3 maxValue = new Vector3(float.MinValue, float.MinValue, float.MinValue);
 
         Vector3[] tempArray = new Vector3[data.Length];
 
@@ -316,9 +315,8 @@ public class Util : MonoBehaviour
     /// <returns></returns>
     public static double getCurrentTickSecs()
     {
-        // A tick is 100 ns, so seconds need 1e7; 10e6f equals 1e7 but is a float, which loses
-        // precision on the tick count.
-        return System.DateTime.Now.Ticks / 10e6f;
+        // A tick is 100 ns, so seconds need 1e7 (10e6).
+        return System.DateTime.Now.Ticks / 10e6;
     }
 
     public static System.DateTime getCurrentSecs()
@@ -331,7 +329,7 @@ public class Util : MonoBehaviour
         double startTimeTikc = startTikc;
 
         // 현재 시간을 초 단위로 변경한 값
-        double currentTimeTikc = System.DateTime.Now.Ticks / 10e6f;
+        double currentTimeTikc = System.DateTime.Now.Ticks / 10e6;
 
         // duration으로 변경
         currentTimeTikc = currentTimeTikc - startTimeTikc;

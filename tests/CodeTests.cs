@@ -97,7 +97,7 @@ public class CodeTests
         Assert.Equal(0, Util.GetAngle(Vector2.zero, Vector2.zero));
         Assert.True(Util.ApproximatelyObject(Vector3.one, Vector3.one));
         Assert.False(Util.ApproximatelyObject(Vector3.one, Vector3.zero));
-        Assert.Equal(new Vector3(2, 4, 5), Util.FindCenter(new[] { new Vector3(2, 4, 6), new Vector3(4, 8, 10) }));
+        Assert.Equal(new Vector3(3, 6, 8), Util.FindCenter(new[] { new Vector3(2, 4, 6), new Vector3(4, 8, 10) }));
 
         int[] values = { 50, 50 };
         Util.FindDuplicateValue(values);
@@ -115,7 +115,8 @@ public class CodeTests
     {
         Play.Reset();
         Assert.InRange(Util.getGapTime(System.DateTime.Now.AddSeconds(-2)), 1.9, 2.5);
-        Assert.InRange(Util.getDurationFrom(Util.getCurrentTickSecs()), -1, 1);
+        Assert.InRange(Util.getCurrentTickSecs() - System.DateTime.Now.Ticks / 1e7, -1, 1);
+        Assert.InRange(Util.getDurationFrom(System.DateTime.Now.AddSeconds(-2).Ticks / 1e7), 1.9, 2.5);
         Screen.SetResolution(794, 1280, true);
         Assert.Equal(5, Util.getDevicePtAdjustValue(10), 3);
         Assert.Equal(Util.getNetworkStatus() != 0, Util.IsNetworkAvailable());
