@@ -194,6 +194,6 @@ public static class Scenes
 
     static void Clip(string path)
     {
-        Engine.resources[path] = new AudioClip { name = path.Substring(path.LastIndexOf('/') + 1) };
+        Engine.resources[path] = AudioClip.Create(path.Substring(path.LastIndexOf('/') + 1), 1, 1, 44100, false);
     }
 }

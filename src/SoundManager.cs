@@ -50,7 +50,7 @@ public class SoundManager : Singleton<SoundManager>
     private void Awake()
     {
         _bgmSource = transform.Find("bgm").GetComponent<AudioSource>();
-        _bgmClip = new AudioClip();
+        _bgmClip = null;
         _effectSound = GetComponents<AudioSource>();
         _effAudioClip = new AudioClip[(int)SoundID.SOUND_MAX];
         // Names must stay in SoundID order and number SOUND_MAX; a shorter array throws in the

@@ -6,7 +6,16 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public class AudioClip : Object { }
+    /// <summary>As in Unity, a clip is not made with new: Create makes a blank one.</summary>
+    public class AudioClip : Object
+    {
+        AudioClip() { }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip { name = name };
+        }
+    }
 
     public class AudioSource : Component
     {
