@@ -148,11 +148,11 @@ public class AlertBoxUI : BaseUI
 
     void OnClickButtonNo()
     {
-        if (noClickEvent != null) noClickEvent(this);
-        // No always resumes play, which undoes the pause that callers set before opening an exit
-        // prompt.
+        // No resumes play, which undoes the pause that callers set before opening an exit prompt;
+        // the callback runs after it, so a caller can restore the state it had before instead.
         Singleton<GameManager>.Instance.playerState = PLAYER_STATE.START;
         Time.timeScale = 1;
+        if (noClickEvent != null) noClickEvent(this);
         Destroy(gameObject);
     }
 }

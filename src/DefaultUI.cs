@@ -91,11 +91,13 @@ public class DefaultUI : MonoBehaviour
 
     void Exit()
     {
-        // Pauses before asking; the alert's No button restores START and timeScale 1, and Yes
-        // quits.
+        // Pauses before asking; No restores the state and timeScale from before the prompt (a
+        // paused, ended or not yet started game stays so), and Yes quits.
+        PLAYER_STATE state = Singleton<GameManager>.Instance.playerState;
+        float timeScale = Time.timeScale;
         Time.timeScale = 0f;
         Singleton<GameManager>.Instance.playerState = PLAYER_STATE.PAUSE;
-        AlertBoxUI.CreateWithYesNo("EXIT", (data) => { Application.Quit(); }, (data) => { });
+        AlertBoxUI.CreateWithYesNo("EXIT", (data) => { Application.Quit(); }, (data) => { Singleton<GameManager>.Instance.playerState = state; Time.timeScale = timeScale; });
     }
     public void UpdateBallCount()
     {

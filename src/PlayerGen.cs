@@ -54,11 +54,13 @@ public class PlayerGen : Gen
         }
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Pauses before asking; the alert's No button restores START and timeScale 1, and Yes
-            // quits.
+            // Pauses before asking; No restores the state and timeScale from before the prompt (the
+            // ready screen stays frozen), and Yes quits.
+            PLAYER_STATE state = Singleton<GameManager>.Instance.playerState;
+            float timeScale = Time.timeScale;
             Time.timeScale = 0f;
             Singleton<GameManager>.Instance.playerState = PLAYER_STATE.PAUSE;
-            AlertBoxUI.CreateWithYesNo("EXIT", (data) => { Application.Quit(); }, (data) => { });
+            AlertBoxUI.CreateWithYesNo("EXIT", (data) => { Application.Quit(); }, (data) => { Singleton<GameManager>.Instance.playerState = state; Time.timeScale = timeScale; });
         }
         DirCannon();
         // Shows power minus one, so power 1 reads +0.
