@@ -75,6 +75,8 @@ public class EnemyManager : Singleton<EnemyManager>
 
     public void BlindAllEnemy()
     {
+        // A second pickup starts the effect anew, so the first one's end does not cut it short.
+        StopCoroutine("BlindStart");
         StartCoroutine("BlindStart");
     }
 
@@ -87,7 +89,8 @@ public class EnemyManager : Singleton<EnemyManager>
             listEnemy[i].Blind(GameConfig.blind_alpha);
         }
         yield return new WaitForSeconds(GameConfig.blind_Gap);
-        Singleton<GameManager>.Instance.itemState = ITEM_STATE.NONE;
+        if (Singleton<GameManager>.Instance.itemState == ITEM_STATE.BLIND)
+            Singleton<GameManager>.Instance.itemState = ITEM_STATE.NONE;
         for (int i = 0; i < listEnemy.Count; i++)
         {
             listEnemy[i].Blind(1);
@@ -96,20 +99,27 @@ public class EnemyManager : Singleton<EnemyManager>
 
     public void Speed_Up() 
     { 
+        // Speed-up and time stop share the speed, so the newer one replaces a running one and an
+        // earlier end cannot cut it short.
+        StopCoroutine("Speed_UpStart");
+        StopCoroutine("Time_StopStart");
         StartCoroutine("Speed_UpStart");
     }
 
     private IEnumerator Speed_UpStart() {
-        // Speed-up and time stop both reset to 0.3 and NONE when they end, so overlapping effects
-        // cut each other short.
+        // Ends by resetting the speed to 0.3, and the state to NONE unless another item's state is
+        // now in force.
         GameConfig.getEnmeySpeed = 0.6f;
         Singleton<GameManager>.Instance.itemState = ITEM_STATE.SPEED_UP;
         yield return new WaitForSeconds(GameConfig.speedUp_Gap);
         GameConfig.getEnmeySpeed = 0.3f;
-        Singleton<GameManager>.Instance.itemState = ITEM_STATE.NONE;
+        if (Singleton<GameManager>.Instance.itemState == ITEM_STATE.SPEED_UP)
+            Singleton<GameManager>.Instance.itemState = ITEM_STATE.NONE;
     }
 
     public void Time_Stop() {
+        StopCoroutine("Speed_UpStart");
+        StopCoroutine("Time_StopStart");
         StartCoroutine("Time_StopStart");
     }
 
@@ -119,7 +129,8 @@ public class EnemyManager : Singleton<EnemyManager>
         Singleton<GameManager>.Instance.itemState = ITEM_STATE.TIME_STOP;
         yield return new WaitForSeconds(GameConfig.Time_Gap);
         GameConfig.getEnmeySpeed = 0.3f;
-        Singleton<GameManager>.Instance.itemState = ITEM_STATE.NONE;
+        if (Singleton<GameManager>.Instance.itemState == ITEM_STATE.TIME_STOP)
+            Singleton<GameManager>.Instance.itemState = ITEM_STATE.NONE;
     }
 
     public void DeathEnemy(Enemy enemy)

@@ -183,8 +183,11 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null));
+            Engine.StartCoroutine(this, (IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null), methodName);
         }
+
+        /// <summary>Stops the coroutines that this behaviour started by that method name.</summary>
+        public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
 
         internal override Component Copy()
         {
