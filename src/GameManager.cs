@@ -440,7 +440,8 @@ public class GameManager : Singleton<GameManager>
         {
             // A corrupt, undecryptable or unparsable file is replaced right away by fresh
             // defaults, so the next launch loads cleanly. Other exceptions, such as IO errors, are
-            // not caught here.
+            // not caught here. The failed parse skipped the unregister above, so it runs here.
+            JsonMapper.UnregisterImporters();
             User = new UserData();
             User.Reset(10);
             SaveUserData();
