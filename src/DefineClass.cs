@@ -84,7 +84,7 @@ public static class DefineClass {
 
 		// 1.00601 WorldSpecial
 		new Vector3(-350, 700, -1310),
-		new Vector3(-380, 700, -1310),
+		new Vector3(380, 700, -1310),
 	};
 
     public static Color32 STATUS_COLOR = new Color32(0, 210, 0, 210);
