@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -183,9 +184,9 @@ public class Util : MonoBehaviour
 
     public static string ColorToString(Color color)
     {
-        // Uses the current culture's ToString, so a comma decimal separator breaks StringToColor's
-        // split.
-        string colorStr = color.r.ToString() + "," + color.g.ToString() + "," + color.b.ToString() + "," + color.a.ToString();
+        // Written in the invariant culture, so a device's comma decimal separator cannot break
+        // StringToColor's split.
+        string colorStr = color.r.ToString(CultureInfo.InvariantCulture) + "," + color.g.ToString(CultureInfo.InvariantCulture) + "," + color.b.ToString(CultureInfo.InvariantCulture) + "," + color.a.ToString(CultureInfo.InvariantCulture);
         return colorStr;
     }
 
@@ -207,13 +208,13 @@ public class Util : MonoBehaviour
         else
         {
             if (0 < strColor.Length)
-                color.r = float.Parse(strColor[0]);
+                color.r = float.Parse(strColor[0], CultureInfo.InvariantCulture);
             if (1 < strColor.Length)
-                color.g = float.Parse(strColor[1]);
+                color.g = float.Parse(strColor[1], CultureInfo.InvariantCulture);
             if (2 < strColor.Length)
-                color.b = float.Parse(strColor[2]);
+                color.b = float.Parse(strColor[2], CultureInfo.InvariantCulture);
             if (3 < strColor.Length)
-                color.a = float.Parse(strColor[3]);
+                color.a = float.Parse(strColor[3], CultureInfo.InvariantCulture);
         }
 
         return color;
