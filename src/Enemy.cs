@@ -99,6 +99,6 @@ public class Enemy : ball
     public void Move()
     {
         // Speed is per second, scaled by frame time.
-        trans.position -= new Vector3(0, GameConfig.getEnmeySpeed * Time.deltaTime, 0);
+        trans.position -= new Vector3(0, GameConfig.getEnemySpeed * Time.deltaTime, 0);
     }
 }

@@ -72,15 +72,15 @@ public class EnemyGen : Gen
 
         for (int i = 0; i < 3; i++) {
             if(getOddOrEven == "oddNumber") {
-                GemItem(i, arrEvenNumber);
+                GenItem(i, arrEvenNumber);
             }
             else if (getOddOrEven == "evenNumber") {
-                GemItem(i, arrOddNumber);
+                GenItem(i, arrOddNumber);
             }
         }
     }
 
-    private void GemItem(int i, int[] arrNumber)
+    private void GenItem(int i, int[] arrNumber)
     {
         int ProbabilityItem;
 

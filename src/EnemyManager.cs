@@ -109,10 +109,10 @@ public class EnemyManager : Singleton<EnemyManager>
     private IEnumerator Speed_UpStart() {
         // Ends by resetting the speed to 0.3, and the state to NONE unless another item's state is
         // now in force.
-        GameConfig.getEnmeySpeed = 0.6f;
+        GameConfig.getEnemySpeed = 0.6f;
         Singleton<GameManager>.Instance.itemState = ITEM_STATE.SPEED_UP;
         yield return new WaitForSeconds(GameConfig.speedUp_Gap);
-        GameConfig.getEnmeySpeed = 0.3f;
+        GameConfig.getEnemySpeed = 0.3f;
         if (Singleton<GameManager>.Instance.itemState == ITEM_STATE.SPEED_UP)
             Singleton<GameManager>.Instance.itemState = ITEM_STATE.NONE;
     }
@@ -125,10 +125,10 @@ public class EnemyManager : Singleton<EnemyManager>
 
     private IEnumerator Time_StopStart() {
         // The clamp turns 0 into 0.3; the freeze itself comes from the TIME_STOP state check.
-        GameConfig.getEnmeySpeed = 0;
+        GameConfig.getEnemySpeed = 0;
         Singleton<GameManager>.Instance.itemState = ITEM_STATE.TIME_STOP;
         yield return new WaitForSeconds(GameConfig.Time_Gap);
-        GameConfig.getEnmeySpeed = 0.3f;
+        GameConfig.getEnemySpeed = 0.3f;
         if (Singleton<GameManager>.Instance.itemState == ITEM_STATE.TIME_STOP)
             Singleton<GameManager>.Instance.itemState = ITEM_STATE.NONE;
     }

@@ -23,7 +23,7 @@ public class GameConfig : MonoBehaviour
     public static float enemyGap = 2.4f;
     public static float enemySpeed = 0.3f;
     
-    public static float getEnmeySpeed
+    public static float getEnemySpeed
     {
         get { return enemySpeed; }
         // The setter clamps enemy speed to 0.3..0.9, so assigning 0 for time stop still leaves
@@ -54,16 +54,16 @@ public class GameConfig : MonoBehaviour
     /// <summary>
     /// Hit chances in percent by power level 1..10, as read by fProbability.
     /// </summary>
-    public static float probaility_01 = 100;
-    public static float probaility_02 = 80;
-    public static float probaility_03 = 60;
-    public static float probaility_04 = 40;
-    public static float probaility_05 = 20;
-    public static float probaility_06 = 10;
-    public static float probaility_07 = 5;
-    public static float probaility_08 = 2.5f;
-    public static float probaility_09 = 1;
-    public static float probaility_10 = 0.5f;
+    public static float probability_01 = 100;
+    public static float probability_02 = 80;
+    public static float probability_03 = 60;
+    public static float probability_04 = 40;
+    public static float probability_05 = 20;
+    public static float probability_06 = 10;
+    public static float probability_07 = 5;
+    public static float probability_08 = 2.5f;
+    public static float probability_09 = 1;
+    public static float probability_10 = 0.5f;
 
     public static Color[] arrColor = { Color.blue,Color.red,Color.green,Color.cyan };
 
@@ -116,24 +116,24 @@ public class GameConfig : MonoBehaviour
     public static int[] getRandomInt(int length, int min, int max)
     {
         int[] res = new int[length];
-        bool isRediun;
+        bool isDuplicate;
         int index = 0;
 
         while (index < length)
         {
             res[index] = Random.Range(min, max);
-            isRediun = false;
+            isDuplicate = false;
 
             for (int i = 0; i < index; i++)
             {
                 if(res[i] == res[index])
                 {
-                    isRediun = true;
+                    isDuplicate = true;
                     break;
                 }
             }
 
-            if (isRediun)
+            if (isDuplicate)
                 continue;
             index++;
         }
@@ -146,11 +146,11 @@ public class GameConfig : MonoBehaviour
     /// </summary>
     public static bool probability()
     {
-        float Getprobaility = 0;
+        float roll = 0;
 
-        Getprobaility = Random.Range(0f, 100f); // 난수값 0~100 사이의 수.
+        roll = Random.Range(0f, 100f); // 난수값 0~100 사이의 수.
 
-        if (Getprobaility <= fProbability(Singleton<GameManager>.Instance.User.power))
+        if (roll <= fProbability(Singleton<GameManager>.Instance.User.power))
         {
             return true;
         }
@@ -164,34 +164,34 @@ public class GameConfig : MonoBehaviour
         switch (power)
         {
             case 1:
-                f = probaility_01;
+                f = probability_01;
                 break;
             case 2:
-                f = probaility_02;
+                f = probability_02;
                 break;
             case 3:
-                f = probaility_03;
+                f = probability_03;
                 break;
             case 4:
-                f = probaility_04;
+                f = probability_04;
                 break;
             case 5:
-                f = probaility_05;
+                f = probability_05;
                 break;
             case 6:
-                f = probaility_06;
+                f = probability_06;
                 break;
             case 7:
-                f = probaility_07;
+                f = probability_07;
                 break;
             case 8:
-                f = probaility_08;
+                f = probability_08;
                 break;
             case 9:
-                f = probaility_09;
+                f = probability_09;
                 break;
             case 10:
-                f = probaility_10;
+                f = probability_10;
                 break;
             default:
                 break;

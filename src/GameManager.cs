@@ -427,8 +427,8 @@ public class GameManager : Singleton<GameManager>
             // Registers an int-to-long importer only for this read, so int JSON values can fill
             // long fields of UserData. UnregisterImporters then clears every custom importer, not
             // just this one.
-            ImporterFunc<int, long> shintImportor = (int input) => { return System.Convert.ToInt64(input); };
-            JsonMapper.RegisterImporter(shintImportor);
+            ImporterFunc<int, long> intToLongImporter = (int input) => { return System.Convert.ToInt64(input); };
+            JsonMapper.RegisterImporter(intToLongImporter);
 
             User = JsonMapper.ToObject<UserData>(js);
 

@@ -45,7 +45,7 @@ public class Item : MonoBehaviour
 
     public void DestroyItem()
     {
-        string IstrPerName = string.Empty;
+        string effectName = string.Empty;
         // Most pickup effects play at the screen center; ball and star effects play at the item's
         // own position.
         Vector3 genPos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
@@ -53,24 +53,24 @@ public class Item : MonoBehaviour
         switch (itemType)
         {
             case ITEM_TYPE.BOMB:
-                IstrPerName = "Get_bomb";
+                effectName = "Get_bomb";
                 break;
             case ITEM_TYPE.BALL:
-                IstrPerName = "Get_ball";
+                effectName = "Get_ball";
                 genPos = trans.localPosition;
                 break;
             case ITEM_TYPE.SPEED:
-                IstrPerName = "Get_speed";
+                effectName = "Get_speed";
                 break;
             case ITEM_TYPE.STAR:
-                IstrPerName = "Get_star";
+                effectName = "Get_star";
                 genPos = trans.localPosition;
                 break;
             case ITEM_TYPE.TIME:
-                IstrPerName = "Get_time";
+                effectName = "Get_time";
                 break;
             case ITEM_TYPE.BLIND:
-                IstrPerName = "Get_blind";
+                effectName = "Get_blind";
                 break;
             default:
                 
@@ -78,7 +78,7 @@ public class Item : MonoBehaviour
         }
 
         // An unknown item type passes an empty prefab name.
-        Singleton<GameManager>.Instance.CreateParticle(IstrPerName, trans.parent, genPos);
+        Singleton<GameManager>.Instance.CreateParticle(effectName, trans.parent, genPos);
         Destroy(gameObject);
     }
 }

@@ -11,7 +11,7 @@ using Debug = UnityEngine.Debug;
 public static class LOG
 {
     // 디버그 레벨 지정
-    public static DebugLevel m_eunmDebugLevel = (
+    public static DebugLevel m_enumDebugLevel = (
         LOG.DebugLevel.DEBUG_WARN |
         LOG.DebugLevel.DEBUG_ERROR |
         LOG.DebugLevel.DEBUG_EXCEPTION |
@@ -33,7 +33,7 @@ public static class LOG
 
     public static void SetDebugLoggingLevel( DebugLevel eLevel )
     {
-        m_eunmDebugLevel = eLevel;
+        m_enumDebugLevel = eLevel;
     }
 
     [Conditional("DEBUG")]
@@ -46,7 +46,7 @@ public static class LOG
     [Conditional("DEBUG")]
     public static void w(object cMessage) 
     { 
-        if( ( LOG.m_eunmDebugLevel & LOG.DebugLevel.DEBUG_WARN ) != 0 ) 
+        if( ( LOG.m_enumDebugLevel & LOG.DebugLevel.DEBUG_WARN ) != 0 ) 
         {
             Debug.LogWarning( WARN_MESSAGE + cMessage ); 
         }
@@ -56,7 +56,7 @@ public static class LOG
     [Conditional("DEBUG")]
     public static void e(object cMessage)
     {
-        if ((LOG.m_eunmDebugLevel & LOG.DebugLevel.DEBUG_ERROR) != 0)
+        if ((LOG.m_enumDebugLevel & LOG.DebugLevel.DEBUG_ERROR) != 0)
         {
             Debug.LogError(ERROR_MESSAGE + cMessage);
         }
@@ -66,7 +66,7 @@ public static class LOG
     [Conditional("DEBUG")]
     public static void exception(object cMessage)
     {
-        if ((LOG.m_eunmDebugLevel & LOG.DebugLevel.DEBUG_EXCEPTION) != 0)
+        if ((LOG.m_enumDebugLevel & LOG.DebugLevel.DEBUG_EXCEPTION) != 0)
         {
             // Wraps the text in a new Exception so it shows in the exception channel; the stack
             // trace is where this line runs, not where the original fault was.
@@ -78,7 +78,7 @@ public static class LOG
     [Conditional("DEBUG")]
     public static void d(object cMessage)
     {
-        if ((LOG.m_eunmDebugLevel & LOG.DebugLevel.DEBUG_INFO) != 0)
+        if ((LOG.m_enumDebugLevel & LOG.DebugLevel.DEBUG_INFO) != 0)
         {
             Debug.Log(INFO_MESSAGE + cMessage);
         }

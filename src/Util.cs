@@ -325,17 +325,17 @@ public class Util : MonoBehaviour
         return System.DateTime.Now;
     }
 
-    public static double getDurationFrom(double startTikc)
+    public static double getDurationFrom(double startTick)
     {
-        double startTimeTikc = startTikc;
+        double startTimeTick = startTick;
 
         // 현재 시간을 초 단위로 변경한 값
-        double currentTimeTikc = System.DateTime.Now.Ticks / 10e6;
+        double currentTimeTick = System.DateTime.Now.Ticks / 10e6;
 
         // duration으로 변경
-        currentTimeTikc = currentTimeTikc - startTimeTikc;
+        currentTimeTick = currentTimeTick - startTimeTick;
 
-        return currentTimeTikc;
+        return currentTimeTick;
     }
 
     public static double getGapTime(System.DateTime startSecs)

@@ -119,9 +119,9 @@ public class JobTests
                 Assert.Equal(1, high.textNum.color.a);
                 break;
             case "speedUp":
-                Assert.Equal(0.6f, GameConfig.getEnmeySpeed);
+                Assert.Equal(0.6f, GameConfig.getEnemySpeed);
                 Play.Wait(3.1f);
-                Assert.Equal(0.3f, GameConfig.getEnmeySpeed);
+                Assert.Equal(0.3f, GameConfig.getEnemySpeed);
                 break;
             case "time":
                 float y = high.transform.localPosition.y;

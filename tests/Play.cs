@@ -46,7 +46,7 @@ static class Play
         typeof(BaseUI).GetField("listBaseUI", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Collections.Generic.List<BaseUI>());
         GameConfig.enemySpeed = 0.3f;
         GameConfig.enemyGap = 2.4f;
-        GameConfig.probaility_02 = 80;
+        GameConfig.probability_02 = 80;
         Screen.SetResolution(720, 1280, true);
         Application.platform = RuntimePlatform.Android;
         LOG.SetDebugLoggingLevel(LOG.DebugLevel.DEBUG_WARN | LOG.DebugLevel.DEBUG_ERROR | LOG.DebugLevel.DEBUG_EXCEPTION | LOG.DebugLevel.DEBUG_INFO);

@@ -66,7 +66,7 @@ public class GameRulesTests
         Play.StartGame();
         Play.Game.getStar = 100;
         Play.Game.getPower = 2;
-        GameConfig.probaility_02 = -1;
+        GameConfig.probability_02 = -1;
         Play.Game.IntensifyBall();
 
         Assert.Equal("FAIL...", Play.Text("Canvas/AlertBoxUI(Clone)/message"));
@@ -173,13 +173,13 @@ public class GameRulesTests
     [Fact]
     public void TheEnemySpeedIsClampedAndTheChanceIsZeroOutsideOneToTen()
     {
-        GameConfig.getEnmeySpeed = 0;
-        Assert.Equal(0.3f, GameConfig.getEnmeySpeed);
-        GameConfig.getEnmeySpeed = 5;
-        Assert.Equal(0.9f, GameConfig.getEnmeySpeed);
-        GameConfig.getEnmeySpeed = 0.5f;
-        Assert.Equal(0.5f, GameConfig.getEnmeySpeed);
-        GameConfig.getEnmeySpeed = 0.3f;
+        GameConfig.getEnemySpeed = 0;
+        Assert.Equal(0.3f, GameConfig.getEnemySpeed);
+        GameConfig.getEnemySpeed = 5;
+        Assert.Equal(0.9f, GameConfig.getEnemySpeed);
+        GameConfig.getEnemySpeed = 0.5f;
+        Assert.Equal(0.5f, GameConfig.getEnemySpeed);
+        GameConfig.getEnemySpeed = 0.3f;
 
         Assert.Equal(100, GameConfig.fProbability(1));
         Assert.Equal(0.5f, GameConfig.fProbability(10));
