@@ -33,19 +33,19 @@ public class EnemyManager : Singleton<EnemyManager>
 
     public void CreateEnemy(string objName, Transform parent, Vector3 genPos)
     {
-        Enemy Enemy = new Enemy();
+        Enemy enemy = new Enemy();
         GameObject genObject = Resources.Load("Prefabs/" + objName, typeof(GameObject)) as GameObject;
-        GameObject Object = GenObject(genObject, Vector3.one);
-        Enemy = Object.GetComponent<Enemy>();
-        Enemy.trans.SetParent(parent);
-        Enemy.trans.localPosition = Vector3.zero;
-        Enemy.trans.localScale = Vector3.one;
-        Enemy.trans.localPosition = new Vector3(genPos.x, genPos.y, 0);
+        GameObject obj = GenObject(genObject, Vector3.one);
+        enemy = obj.GetComponent<Enemy>();
+        enemy.trans.SetParent(parent);
+        enemy.trans.localPosition = Vector3.zero;
+        enemy.trans.localScale = Vector3.one;
+        enemy.trans.localPosition = new Vector3(genPos.x, genPos.y, 0);
         // HP is drawn from [Stage, Stage*power). With power 1 the range is empty, and Unity
         // returns Stage.
-        Enemy.Init(Random.Range(Stage, Stage * (Singleton<GameManager>.Instance.getPower))); // Enemy 초기화
+        enemy.Init(Random.Range(Stage, Stage * (Singleton<GameManager>.Instance.getPower))); // Enemy 초기화
         // Enemies must be in listEnemy so that EnemyGen moves them; DeathEnemy removes them.
-        listEnemy.Add(Enemy);
+        listEnemy.Add(enemy);
     }
 
     public void CreateItem(string objName, Transform parent, Vector3 genPos) {

@@ -94,8 +94,8 @@ public class GameConfig : MonoBehaviour
     {
         float x = vec2.x - vec1.x;
         float y = vec2.y - vec1.y;
-        float getAngle = Mathf.Sqrt(x * x + y * y);
-        float angle = Mathf.Acos(x / getAngle);
+        float distance = Mathf.Sqrt(x * x + y * y);
+        float angle = Mathf.Acos(x / distance);
 
         if (vec2.y > vec1.y)
         {

@@ -134,21 +134,21 @@ public class Util : MonoBehaviour
         Vector3 vDest1 = from;
         Vector3 vDest2 = to;
         float distA = Vector3.Distance(vDest1, vDest2);
-        bool addArrowFlag = false;
+        bool approximately = false;
         // Returns true only for identical points, since distance is never negative.
         if (distA <= 0)
         {
-            addArrowFlag = true;
+            approximately = true;
         }
-        return addArrowFlag;
+        return approximately;
     }
 
     public static float Angle(Vector2 vt1, Vector2 vt2)
     {
         Vector2 v = vt2 - vt1;
         // Result is in degrees from -180 to 180, measured from +x.
-        float error = Mathf.Atan2(v.y, v.x);
-        float angle = error * Mathf.Rad2Deg;
+        float radian = Mathf.Atan2(v.y, v.x);
+        float angle = radian * Mathf.Rad2Deg;
         return angle;
     }
 
