@@ -34,7 +34,6 @@ public class AdsManager : Singleton<AdsManager>
     {
         Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
 
-        string android_banner_Id = GameConfig.android_banner_Id;
         // 배너 광고 사이즈 설정
         // SmartBanner : 모바일 디바이스에 꽉 찬 사이즈.
         // Banner : flexible 사용시 높이는 실제 광고 높이보다 크거나 같지만 폭은 실제 광고 폭과 같다.
@@ -42,7 +41,7 @@ public class AdsManager : Singleton<AdsManager>
         // Leaderboard : 실제 광고 표시되는 폭과 높이 728x90
         // MediumRectangle : 실제 광고 표시되는 폭과 높이 300x250
         // AdPosition : 배너 광고 위치.
-        banner_view = new BannerView(android_banner_Id, AdSize.Banner, AdPosition.Bottom);
+        banner_view = new BannerView(GameConfig.android_banner_Id, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         banner_view.LoadAd(request);
     }
@@ -63,10 +62,8 @@ public class AdsManager : Singleton<AdsManager>
     public void RequestInterstitialAd()
     {
         // 전면 광고 가져옴.
-        string android_interstitial_Id = GameConfig.android_interstitial_Id;
-
         // 전면 광고 객체를 초기화 합니다.
-        interstitial_ad = new InterstitialAd(android_interstitial_Id);
+        interstitial_ad = new InterstitialAd(GameConfig.android_interstitial_Id);
         AdRequest request = new AdRequest.Builder().Build();
 
         // 초기화 광고 객체 로드 호출.
@@ -108,8 +105,7 @@ public class AdsManager : Singleton<AdsManager>
     public void RequestRewardVideo()
     {
         AdRequest request = new AdRequest.Builder().Build();
-        string android_reward_Id = GameConfig.android_reward_Id;
-        rewardVideo.LoadAd(request, android_reward_Id);
+        rewardVideo.LoadAd(request, GameConfig.android_reward_Id);
     }
     public void ShowRewardVideo()
     {

@@ -38,7 +38,7 @@ public class AlertBoxUI : BaseUI
         Vector3 vec3 = new Vector3(Screen.width / 1.5F, Screen.height / 1.5F, 0);
         GameObject childParent = GameObject.Find("Canvas");
         GameObject obj = Resources.Load("Prefabs/AlertBoxUI", typeof(GameObject)) as GameObject;
-        GameObject newGenObj = Instantiate(obj, vec3, obj.transform.rotation) as GameObject;
+        GameObject newGenObj = Instantiate(obj, vec3, obj.transform.rotation);
         // Needs a GameObject named Canvas; SetParent keeps the world transform, which is why scale
         // and local position are reset next.
         newGenObj.transform.SetParent(childParent.transform);
@@ -58,7 +58,7 @@ public class AlertBoxUI : BaseUI
         Vector3 vec3 = new Vector3(Screen.width / 1.5F, Screen.height / 1.5F, 0);
         GameObject childParent = GameObject.Find("Canvas");
         GameObject obj = Resources.Load("Prefabs/AlertBoxUI", typeof(GameObject)) as GameObject;
-        GameObject newGenObj = Instantiate(obj, vec3, obj.transform.rotation) as GameObject;
+        GameObject newGenObj = Instantiate(obj, vec3, obj.transform.rotation);
         newGenObj.transform.SetParent(childParent.transform);
         newGenObj.transform.localScale = Vector3.one;
         newGenObj.transform.localPosition = Vector3.zero;
@@ -71,8 +71,7 @@ public class AlertBoxUI : BaseUI
 
     GameObject GenObject(GameObject genObject, Vector3 pos)
     {
-        GameObject newGenObj = Instantiate(genObject, pos, transform.rotation) as GameObject;
-        return newGenObj;
+        return Instantiate(genObject, pos, transform.rotation);
     }
 
 

@@ -82,11 +82,9 @@ public class EnemyGen : Gen
 
     private void GenItem(int i, int[] arrNumber)
     {
-        int ProbabilityItem;
-
         // Integer draw in 0..104 (105 values). Star takes 30 of them, addBall 11, time 3, speedUp
         // 2, blind 2 and bomb 1; the remaining 56, including the gaps, give an enemy.
-        ProbabilityItem = Random.Range(0, 105); // 극히 드문 확율로 아이템 생성.
+        int ProbabilityItem = Random.Range(0, 105); // 극히 드문 확율로 아이템 생성.
 
         if (ProbabilityItem >= 0 && ProbabilityItem <= 29) {
             Singleton<GameManager>.Instance.CreateAddItem("star", trans, new Vector3(arrNumber[arrRandom[i]], GameConfig.enemyGenPosY, 0));

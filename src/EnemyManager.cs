@@ -33,10 +33,9 @@ public class EnemyManager : Singleton<EnemyManager>
 
     public void CreateEnemy(string objName, Transform parent, Vector3 genPos)
     {
-        Enemy enemy = new Enemy();
         GameObject genObject = Resources.Load("Prefabs/" + objName, typeof(GameObject)) as GameObject;
         GameObject obj = GenObject(genObject, Vector3.one);
-        enemy = obj.GetComponent<Enemy>();
+        Enemy enemy = obj.GetComponent<Enemy>();
         enemy.trans.SetParent(parent);
         enemy.trans.localPosition = Vector3.zero;
         enemy.trans.localScale = Vector3.one;
@@ -50,14 +49,12 @@ public class EnemyManager : Singleton<EnemyManager>
 
     public void CreateItem(string objName, Transform parent, Vector3 genPos) {
         GameObject genObject = Resources.Load("Prefabs/" + objName, typeof(GameObject)) as GameObject;
-        GameObject Object = GenObject(genObject, new Vector3(genPos.x, genPos.y, 0));
+        GenObject(genObject, new Vector3(genPos.x, genPos.y, 0));
     }
 
     public GameObject GenObject(GameObject genObject, Vector3 pos)
     {
-        GameObject _object = null;
-        _object = Instantiate(genObject, pos, transform.rotation);
-        return _object;
+        return Instantiate(genObject, pos, transform.rotation);
     }
 
     /// <summary>

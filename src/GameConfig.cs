@@ -146,9 +146,7 @@ public class GameConfig : MonoBehaviour
     /// </summary>
     public static bool probability()
     {
-        float roll = 0;
-
-        roll = Random.Range(0f, 100f); // 난수값 0~100 사이의 수.
+        float roll = Random.Range(0f, 100f); // 난수값 0~100 사이의 수.
 
         if (roll <= fProbability(Singleton<GameManager>.Instance.User.power))
         {
@@ -202,11 +200,10 @@ public class GameConfig : MonoBehaviour
 
     public static void Create(string objName, Transform parent, Vector3 genPos)
     {
-        GameObject _object = null;
         GameObject genObject = Resources.Load("Prefabs/" + objName, typeof(GameObject)) as GameObject;
         // The spawn position passed here does not matter, because localPosition is set after the
         // object is parented.
-        _object = Instantiate(genObject, Vector3.one, Quaternion.identity);
+        GameObject _object = Instantiate(genObject, Vector3.one, Quaternion.identity);
         // Parenting comes before setting the local position and scale, so genPos is read in the
         // parent's space.
         _object.transform.SetParent(parent); // 생성시 상위 부모클래스 지정.

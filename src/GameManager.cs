@@ -91,11 +91,9 @@ public class GameManager : Singleton<GameManager>
 
     public void CreatePlayer(string objName, Transform parent, Vector3 genPos)
     {
-        Player player = new Player();
-
         Object gameObj = Resources.Load("Prefabs/" + objName, typeof(GameObject));
         GameObject obj = GenObject(gameObj as GameObject, Vector3.one);
-        player = obj.GetComponent<Player>();
+        Player player = obj.GetComponent<Player>();
         // SetParent keeps world values by default, so local scale and position are reset after
         // parenting. Otherwise the ball would inherit a distorted scale under the Canvas.
         player.trans.SetParent(parent);
@@ -130,11 +128,9 @@ public class GameManager : Singleton<GameManager>
     
     public void CreateAddItem(string objName, Transform parent, Vector3 genPos)
     {
-        Item item = new Item();
-
         Object gameObj = Resources.Load("Prefabs/" + objName, typeof(GameObject));
         GameObject obj = GenObject(gameObj as GameObject, Vector3.one);
-        item = obj.GetComponent<Item>();
+        Item item = obj.GetComponent<Item>();
         item.transform.SetParent(parent);
         item.transform.localPosition = Vector3.zero; //로컬 obj 객체하고 각오브젝트하고 굉장히 중요하다.
         item.transform.localScale = Vector3.one;
@@ -146,11 +142,7 @@ public class GameManager : Singleton<GameManager>
 
     public GameObject GenObject(GameObject genObject, Vector3 pos)
     {
-        GameObject obj = null;
-
-        obj = Instantiate(genObject, pos, transform.rotation) as GameObject;
-
-        return obj;
+        return Instantiate(genObject, pos, transform.rotation);
     }
 
     
@@ -330,8 +322,7 @@ public class GameManager : Singleton<GameManager>
 
     public void IntensifyBall()
     {
-        int nextpower = 0;
-        nextpower = GameManager.Instance.User.power;
+        int nextpower = GameManager.Instance.User.power;
 
 
         // The cost grows with current power, multiply * power. For example, multiply 10 at power 3

@@ -63,7 +63,7 @@ public class ObjectPool : MonoBehaviour {
         // Clones start inactive; NewActive activates them.
         for(int i = 0; i < this.poolNum; i++)
         {
-            GameObject obj = Instantiate(this.srcObject, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(this.srcObject, Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             obj.transform.SetParent(this.trans);
             this.clonesArray[i] = obj;

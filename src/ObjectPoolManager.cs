@@ -44,7 +44,7 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
         }
 
         // 3. create & Add Component
-        GameObject poolObj = new GameObject(name + "_Pool"); ;
+        GameObject poolObj = new GameObject(name + "_Pool");
         ObjectPool pool = poolObj.AddComponent<ObjectPool>();
 
         // 4. pool process
@@ -67,8 +67,7 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
     {
         if(!poolTable.ContainsKey(name))
         {
-            ObjectPool pool = ReadyPool(name, DEFAULT_POOLNUM);
-            return pool;
+            return ReadyPool(name, DEFAULT_POOLNUM);
         }
         else
         {

@@ -157,8 +157,7 @@ public class Player : ball
     {
         if (col.gameObject.CompareTag("Enemy"))
         {
-            GameObject ob_enemy     = col.transform.gameObject;
-            Enemy enemy             = ob_enemy.GetComponent<Enemy>();
+            Enemy enemy = col.GetComponent<Enemy>();
 
             if(enemy != null)
                 enemy.HaveDamage(GameManager.Instance.getPower);

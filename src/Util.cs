@@ -48,7 +48,6 @@ public class Util : MonoBehaviour
 
     public static string GetResourcesStreamingAssetsPath(string map)
     {
-        string str = "/Resources/Save/" + map;
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
             return Application.streamingAssetsPath + "/" + map;
@@ -131,9 +130,7 @@ public class Util : MonoBehaviour
 
     public static bool ApproximatelyObject(Vector3 from, Vector3 to)
     {
-        Vector3 vDest1 = from;
-        Vector3 vDest2 = to;
-        float distA = Vector3.Distance(vDest1, vDest2);
+        float distA = Vector3.Distance(from, to);
         bool approximately = false;
         // Returns true only for identical points, since distance is never negative.
         if (distA <= 0)
@@ -173,8 +170,7 @@ public class Util : MonoBehaviour
 
     public static float GetAngle(Vector2 vecAngle, float standardAngle)
     {
-        float angle = 0;
-        angle = GetAngle(Vector2.zero, vecAngle);
+        float angle = GetAngle(Vector2.zero, vecAngle);
         angle *= Mathf.Rad2Deg;
         // Offset in degrees from standardAngle; e.g. standard 90 and vector (1,0) give 90.
         angle = standardAngle - angle;
@@ -222,13 +218,9 @@ public class Util : MonoBehaviour
 
     public static Vector3 FindCenter(Vector3[] data)
     {
-        Vector3 center = Vector3.zero;
-
         // The first point replaces both starting bounds.
         Vector3 minValue = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
         Vector3 maxValue = new Vector3(float.MinValue, float.MinValue, float.MinValue);
-
-        Vector3[] tempArray = new Vector3[data.Length];
 
         for (int i = 0; i < data.Length; ++i)
         {
@@ -247,7 +239,7 @@ public class Util : MonoBehaviour
                 maxValue.z = data[i].z;
         }
 
-        center = minValue + 0.5f * (maxValue - minValue);
+        Vector3 center = minValue + 0.5f * (maxValue - minValue);
 
         return center;
     }
@@ -258,10 +250,8 @@ public class Util : MonoBehaviour
     /// <param name="value"></param>
     public static void FindDuplicateValue(int[] value)
     {
-        int[] oriArray = new int[value.Length];
-        // Assigns the caller's array itself, so the method changes value in place; the new array
-        // is discarded.
-        oriArray = value;
+        // Works on the caller's array itself, so the method changes value in place.
+        int[] oriArray = value;
 
         int a = 0;
         int b = 0;
@@ -327,13 +317,11 @@ public class Util : MonoBehaviour
 
     public static double getDurationFrom(double startTick)
     {
-        double startTimeTick = startTick;
-
         // 현재 시간을 초 단위로 변경한 값
         double currentTimeTick = System.DateTime.Now.Ticks / 10e6;
 
         // duration으로 변경
-        currentTimeTick = currentTimeTick - startTimeTick;
+        currentTimeTick = currentTimeTick - startTick;
 
         return currentTimeTick;
     }
@@ -341,11 +329,10 @@ public class Util : MonoBehaviour
     public static double getGapTime(System.DateTime startSecs)
     {
         System.DateTime curSecs = System.DateTime.Now;
-        System.DateTime base_start_secs = startSecs;
 
-        System.TimeSpan t = curSecs - base_start_secs;
+        System.TimeSpan t = curSecs - startSecs;
 
-        double result = (double)(t.Ticks / 10e6f);
+        double result = t.Ticks / 10e6f;
 
         return result;
     }
@@ -371,7 +358,7 @@ public class Util : MonoBehaviour
     public static float getDevicePtAdjustMultipleValue()
     {
         // Scale relative to a 397-pixel-wide reference; at width 794 this gives 0.5.
-        float fx = (float)(397f / (Screen.width));
+        float fx = 397f / Screen.width;
 
         return fx;
     }
