@@ -185,8 +185,7 @@ public class GameManager : Singleton<GameManager>
             return;
 
         playerState = PLAYER_STATE.END;
-        // Validates the data so a finished run leaves valid values behind; CheckValidData's code
-        // is not shown here.
+        // Validates the data so a finished run leaves valid values behind.
         User.CheckValidData();
         AllDestroy();
         UIManager.Instance.GameEnd(true);
