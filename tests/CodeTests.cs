@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 15 to 22: what the game's code offers its own callers.</summary>
+/// <summary>What the game's code offers its own callers.</summary>
 public class CodeTests
 {
     [Fact]

@@ -30,7 +30,7 @@ public class RulesTests
     }
 }
 
-/// <summary>The game rules that the played jobs rest on.</summary>
+/// <summary>The game rules that play rests on.</summary>
 public class GameRulesTests
 {
     [Fact]

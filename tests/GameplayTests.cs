@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 14, played as a player plays them.</summary>
-public class JobTests
+/// <summary>The game, played as a player plays it.</summary>
+public class GameplayTests
 {
     const string Ready = "Canvas/ReadyUI(Clone)/StartButton";
     const string Balls = "Canvas/PlayerGen/balls/Ball(Clone)/num";
